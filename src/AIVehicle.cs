@@ -1,0 +1,119 @@
+using UnityEngine;
+// AI code for vehicles - General traffic
+public class AIVehicle : MonoBehaviour {
+	/// <summary>
+	/// Recomputed every frame from the flags below, so a value set in the inspector does not last.
+	/// </summary>
+	public CarState state; // Enum type state to represent the state of the car
+    public GameObject[] Waypoints; // list of waypoints to follow
+    public int index; // waypoint index
+    public float speed; // move speed of the Vehicle
+    public bool OnRedSignal; // If car is on red signal
+    public bool VehicleAhead; // if any vehicle is ahead
+    /// <summary>
+    /// Set and cleared by CheckCollisionWithPeople on this object or a child.
+    /// </summary>
+    public bool WalkingPeopleAhead; // if people crossing ahead
+    public string WaypointTagName; // waypoint gameObject must have tag names
+    public GameObject frontPoint1; // front left ray start point
+    public GameObject frontPoint2; // front right ray start point
+    public Color c1 = Color.red;
+
+	// Use this for initialization
+	void Start () {
+        WalkingPeopleAhead = false;
+        OnRedSignal = false;
+        VehicleAhead = false;
+	}
+	
+	// Update is called once per frame
+	void Update () {
+
+        // front left ray
+        RaycastHit ReyHit;
+        // Each ray changes VehicleAhead only when it hits something, so when both hit, the right
+        // ray's result decides.
+        if (Physics.Raycast(frontPoint1.transform.position, transform.forward, out ReyHit, 10.0f))
+        {
+            if ((ReyHit.collider.transform.tag == "PlayerBus") || (ReyHit.collider.transform.tag == "AICar"))
+                VehicleAhead = true;
+           else
+                VehicleAhead = false;
+        }
+
+        // front right ray
+        RaycastHit ReyHit1;
+        if (Physics.Raycast(frontPoint2.transform.position, transform.forward, out ReyHit1, 10.0f))
+        {
+            if ((ReyHit1.collider.transform.tag == "PlayerBus") || (ReyHit1.collider.transform.tag == "AICar"))
+                VehicleAhead = true;
+           else
+               VehicleAhead = false;
+        }
+
+        // if no ray has hit 
+        if (!Physics.Raycast(frontPoint1.transform.position, transform.forward, out ReyHit, 10.0f) && !Physics.Raycast(frontPoint2.transform.position, transform.forward, out ReyHit1, 10.0f))
+        {
+            // A frame where the rays hit only non-vehicle objects keeps the earlier value instead.
+            VehicleAhead = false;
+        }
+
+        // set state
+        if (VehicleAhead == true)
+            state = CarState.stop;
+        else if (OnRedSignal == true)
+            state = CarState.stop;
+        else if (WalkingPeopleAhead == true)
+            state = CarState.stop;
+        else
+            state = CarState.move;
+
+        if (state == CarState.move)
+        {
+            // speed is distance per frame along local z; it is not scaled by Time.deltaTime.
+            transform.Translate(new Vector3(0, 0, speed));
+        }
+        // smoothly rotate the car while reaching the waypoint
+        Quaternion targetRotation = Quaternion.LookRotation(Waypoints[index].transform.position - transform.position);
+        // At 60 fps the factor is about 0.083, so each frame covers roughly 8% of the remaining
+        // turn.
+        transform.rotation = Quaternion.Slerp(transform.rotation, targetRotation, Time.deltaTime * 5f);
+	}
+
+    // check collision with trigger waypoints
+    void OnTriggerEnter(Collider col)
+    {
+        if (col.transform.tag == WaypointTagName)
+        {
+            // Wraps to 0 after the last waypoint, so the route is a loop. Any trigger with the tag
+            // advances it.
+            if (index < Waypoints.Length - 1)
+            {
+                index++;
+            }
+            else
+            {
+                index = 0;
+            }
+        }
+    }
+
+    // check collision with traffic signals
+    void OnTriggerStay(Collider col)
+    {
+        if (col.transform.name == "SignalStop")
+        {
+            // Any colour other than green stops. The flag keeps its last value after the car
+            // leaves the trigger.
+            if (col.transform.parent.GetComponent<SignalPost>().SignalLight != SignalColor.green)
+            {
+                OnRedSignal = true;
+            }
+            else
+            {
+                OnRedSignal = false;
+            }
+        }
+    }
+
+}

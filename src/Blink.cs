@@ -1,0 +1,24 @@
+using UnityEngine;
+
+public class Blink : MonoBehaviour {
+
+	private int i=0;
+
+	void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		// The renderer shows for 20 frames and hides for 20, so the blink rate depends on frame
+		// rate.
+		i++;
+		if(i>20){
+			GetComponent<MeshRenderer>().enabled=false;
+			if(i>40){
+				GetComponent<MeshRenderer>().enabled=true;
+				i=0;
+			}
+		}	
+		}
+}

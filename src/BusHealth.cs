@@ -1,0 +1,29 @@
+using UnityEngine;
+
+public class BusHealth : MonoBehaviour {
+
+	public static int bus_health;
+	public GameObject HealthBar;
+	void Start () {
+
+		// The health value is static, so it is shared by all instances and reset to 100 by each
+		// Start.
+		bus_health = 100;
+		}
+	
+	// Update is called once per frame
+	void Update () {
+		
+		// The bar's x scale is health over 100, for example 40 gives 0.4. Negative health would
+		// flip it.
+		HealthBar.transform.localScale = new Vector3(((float)bus_health/100) , 1 , 1);
+		
+		if(bus_health <= 0){
+			
+			GameControlManager.isLevelFailed = true;
+			
+		}
+		
+		
+	}
+}

@@ -1,0 +1,27 @@
+using UnityEngine;
+
+public class DirectionalArrow : MonoBehaviour {
+
+	public GameObject targetGameObject;
+	public Transform Arrow;
+	public GameObject[] AllBusStop;
+
+	void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+
+		// Aims at the stop whose index is the number of completed stops. After the last stop, it
+		// keeps pointing at the previous target.
+		int temp=GameObject.Find("GameManager").GetComponent<GameControlManager>().BusStopCompleted;
+		
+		if(temp<GameObject.Find("GameManager").GetComponent<GameControlManager>().NumberOfBusStop)
+		{
+			targetGameObject = AllBusStop[temp];
+		}
+		transform.LookAt (targetGameObject.transform);
+	}
+	
+}
