@@ -1,4 +1,5 @@
 using UnityEngine;
+public enum AmbulanceState {move,stop};
 // AI code for vehicles - ambulance
 public class AIAmbulance : MonoBehaviour {
 	/// <summary>
@@ -111,7 +112,7 @@ public class AIAmbulance : MonoBehaviour {
         {
             // Any colour other than green stops. The flag changes only inside a SignalStop
             // trigger, so it keeps its last value after leaving.
-            if (col.transform.parent.GetComponent<SignalPost>().SignalLight != SignalColor.green)
+            if (col.transform.parent.GetComponent<SignalPost>().SignalLight != Signal.Green)
             {
                 OnRedSignal = true;
             }

@@ -1,4 +1,5 @@
 using UnityEngine;
+public enum CarState {move,stop};
 // AI code for vehicles - General traffic
 public class AIVehicle : MonoBehaviour {
 	/// <summary>
@@ -105,7 +106,7 @@ public class AIVehicle : MonoBehaviour {
         {
             // Any colour other than green stops. The flag keeps its last value after the car
             // leaves the trigger.
-            if (col.transform.parent.GetComponent<SignalPost>().SignalLight != SignalColor.green)
+            if (col.transform.parent.GetComponent<SignalPost>().SignalLight != Signal.Green)
             {
                 OnRedSignal = true;
             }

@@ -102,7 +102,7 @@ public class MoveBus : MonoBehaviour {
             }
         }
 
-        SteeringWheel1.transform.localRotation = Quaternion.Euler(new Vector3(0, SteeringWheel.GetAngle(), 0));
+        SteeringWheel1.transform.localRotation = Quaternion.Euler(new Vector3(0, SteeringControl.x, 0));
 
         getSpeed(); //get current speed of Vehicle
         // The speedometer shows the magnitude times 5.
@@ -159,7 +159,7 @@ public class MoveBus : MonoBehaviour {
         {
             MotorTorque = 0.0f;
         }
-        WheelTorque = SteeringWheel.GetAngle(); //Turns the Wheels
+        WheelTorque = SteeringControl.x; //Turns the Wheels
 
         //----
         if (Input.GetKeyDown(KeyCode.UpArrow))

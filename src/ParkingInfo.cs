@@ -1,6 +1,8 @@
 using UnityEngine;
 using System.Collections;
 
+public enum ParkingType {};
+
 /// <summary>
 /// Tracks one bus stop: how many passengers board there, how many have boarded, and the parking
 /// marker shown until the stop is served.

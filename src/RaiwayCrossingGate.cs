@@ -1,5 +1,7 @@
 using UnityEngine;
 
+public enum RailwayCrossingState {Opened,Closed};
+
 /// <summary>
 /// Opens or closes a pair of gates; the object's name picks which train flag controls it.
 /// </summary>

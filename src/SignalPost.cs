@@ -1,5 +1,7 @@
 using UnityEngine;
 
+public enum Signal {Green,Yellow,Red};
+
 /// <summary>
 /// Shows one lamp lit, picked by SignalLight, with the other two set to their off materials.
 /// </summary>

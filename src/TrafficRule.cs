@@ -1,5 +1,7 @@
 using UnityEngine;
 
+public enum OnSignal {trafficLight,trafficBoard};
+
 public class TrafficRule : MonoBehaviour {
     /// <summary>
     /// Read from the PlayerBus by BusBackCheckTraffic to decide whether leaving a stop costs

@@ -1,6 +1,8 @@
 using UnityEngine;
 using System.Collections;
 
+public enum TrainState {MoveForward,MoveBackward,Stop};
+
 /// <summary>
 /// Moves the train between two terminals, pausing 10 seconds at each, and sets the gate flags from
 /// its sensors.
