@@ -84,7 +84,7 @@ namespace UnityEngine
 			hitInfo = new RaycastHit();
 			Vector3 d = direction.normalized;
 			float nearest = maxDistance, distance;
-			foreach (BoxCollider box in PlayerLoop.Boxes())
+			foreach (BoxCollider box in PlayerLoop.Active<BoxCollider>())
 			{
 				if (box.isTrigger || !box.bounds.Enter(origin, d, out distance) || distance > nearest) continue;
 				nearest = distance;

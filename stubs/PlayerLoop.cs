@@ -26,12 +26,12 @@ namespace UnityEngine
 			foreach (GameObject o in objects)
 				foreach (Rigidbody body in o.components.OfType<Rigidbody>()) body.forces.Clear();
 
-			foreach (MonoBehaviour s in Scripts().Where(s => !s.awoken).ToList())
+			foreach (MonoBehaviour s in Active<MonoBehaviour>().Where(s => !s.awoken).ToList())
 			{
 				s.awoken = true;
 				Call(s, "Awake");
 			}
-			foreach (MonoBehaviour s in Scripts().Where(s => s.awoken && !s.started && s.enabled).ToList())
+			foreach (MonoBehaviour s in Active<MonoBehaviour>().Where(s => s.awoken && !s.started && s.enabled).ToList())
 			{
 				s.started = true;
 				Call(s, "Start");
@@ -73,14 +73,15 @@ namespace UnityEngine
 			objects.Remove(t.gameObject);
 		}
 
-		static List<MonoBehaviour> Scripts()
+		/// <summary>The components of one kind on the active objects.</summary>
+		internal static List<T> Active<T>() where T : Component
 		{
-			return objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList();
+			return objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<T>()).ToList();
 		}
 
 		static void Each(string method)
 		{
-			foreach (MonoBehaviour s in Scripts())
+			foreach (MonoBehaviour s in Active<MonoBehaviour>())
 				if (s.started && s.enabled && s.gameObject.activeInHierarchy) Call(s, method);
 		}
 
@@ -108,18 +109,13 @@ namespace UnityEngine
 			return true;
 		}
 
-		internal static List<BoxCollider> Boxes()
-		{
-			return objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<BoxCollider>()).ToList();
-		}
-
 		/// <summary>
 		/// Two boxes meet when one is a trigger, at least one belongs to a Rigidbody and not both to the same one.
 		/// Each pair that meets and overlaps sends its messages to the scripts on each box's own object.
 		/// </summary>
 		static void Triggers()
 		{
-			List<BoxCollider> boxes = Boxes();
+			List<BoxCollider> boxes = Active<BoxCollider>();
 			Bounds[] bounds = boxes.Select(box => box.bounds).ToArray();
 			Rigidbody[] bodies = boxes.Select(box => box.attachedRigidbody).ToArray();
 			var now = new Dictionary<(int, int), (BoxCollider, BoxCollider)>();
@@ -140,8 +136,8 @@ namespace UnityEngine
 
 		static void Send((BoxCollider a, BoxCollider b) pair, string message)
 		{
-			foreach (MonoBehaviour s in pair.a.gameObject.components.OfType<MonoBehaviour>().ToList()) Call(s, message, pair.b);
-			foreach (MonoBehaviour s in pair.b.gameObject.components.OfType<MonoBehaviour>().ToList()) Call(s, message, pair.a);
+			foreach (MonoBehaviour s in pair.a.gameObject.GetComponents<MonoBehaviour>()) Call(s, message, pair.b);
+			foreach (MonoBehaviour s in pair.b.gameObject.GetComponents<MonoBehaviour>()) Call(s, message, pair.a);
 		}
 	}
 }
