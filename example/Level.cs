@@ -15,8 +15,6 @@ public static class Level
 
 		Box(Make("Ground", null, 0, -0.5f, 50), 60, 1, 400, false);
 		Box(Make("Divider", null, 0, 0.5f, 40), 0.5f, 1, 200, false).tag = "Divider";
-		Box(Make("KerbLeft", null, -7.75f, 0.4f, 50), 0.5f, 0.8f, 400, false);
-		Box(Make("KerbRight", null, 7.75f, 0.4f, 50), 0.5f, 0.8f, 400, false);
 
 		GameObject bus = Bus(selectedBus);
 		lamps = System.Array.ConvertAll(new[] { "GreenOn", "GreenOff", "YellowOn", "YellowOff", "RedOn", "RedOff" }, n => new Material { name = n });

@@ -26,13 +26,13 @@ public class AIAmbulance : MonoBehaviour {
 
         // front ray
         RaycastHit ReyHit;
-        // Each ray changes VehicleAhead only when it hits something, so when both hit, the second
-        // ray's result decides.
+        // A vehicle hit by either ray sets VehicleAhead; the second ray clears it only when the first
+        // ray hit nothing this frame. isAmbulanceBehind holds only while a ray hits the bus.
+        GameControlManager.isAmbulanceBehind = false;
         if (Physics.Raycast(frontPoint1.transform.position, transform.forward, out ReyHit, 10.0f))
         {
             if (ReyHit.collider.transform.tag == "PlayerBus")
             {
-                // Once set, this stays true until a frame where neither ray hits anything.
                 GameControlManager.isAmbulanceBehind = true;
             }
 
@@ -53,15 +53,13 @@ public class AIAmbulance : MonoBehaviour {
 
             if ((ReyHit1.collider.transform.tag == "PlayerBus") || (ReyHit1.collider.transform.tag == "AICar"))
                 VehicleAhead = true;
-           else
+           else if (ReyHit.collider == null)
                VehicleAhead = false;
         }
 
         // if no ray has hit 
         if (!Physics.Raycast(frontPoint1.transform.position, transform.forward, out ReyHit, 10.0f) && !Physics.Raycast(frontPoint2.transform.position, transform.forward, out ReyHit1, 10.0f))
         {
-            // A frame where the rays hit only non-vehicle objects keeps the earlier values
-            // instead.
             VehicleAhead = false;
             GameControlManager.isAmbulanceBehind = false;
         }

@@ -32,8 +32,8 @@ public class AIVehicle : MonoBehaviour {
 
         // front left ray
         RaycastHit ReyHit;
-        // Each ray changes VehicleAhead only when it hits something, so when both hit, the right
-        // ray's result decides.
+        // A vehicle hit by either ray sets VehicleAhead; the right ray clears it only when the left
+        // ray hit nothing this frame.
         if (Physics.Raycast(frontPoint1.transform.position, transform.forward, out ReyHit, 10.0f))
         {
             if ((ReyHit.collider.transform.tag == "PlayerBus") || (ReyHit.collider.transform.tag == "AICar"))
@@ -48,14 +48,13 @@ public class AIVehicle : MonoBehaviour {
         {
             if ((ReyHit1.collider.transform.tag == "PlayerBus") || (ReyHit1.collider.transform.tag == "AICar"))
                 VehicleAhead = true;
-           else
+           else if (ReyHit.collider == null)
                VehicleAhead = false;
         }
 
         // if no ray has hit 
         if (!Physics.Raycast(frontPoint1.transform.position, transform.forward, out ReyHit, 10.0f) && !Physics.Raycast(frontPoint2.transform.position, transform.forward, out ReyHit1, 10.0f))
         {
-            // A frame where the rays hit only non-vehicle objects keeps the earlier value instead.
             VehicleAhead = false;
         }
 

@@ -11,7 +11,7 @@ public class AntiRollBar : MonoBehaviour {
 	
 	}
 
-	void Update ()
+	void FixedUpdate ()
 	{
 		// Travel is the suspension compression fraction, 0 when fully compressed and 1 when fully
 		// extended or airborne.

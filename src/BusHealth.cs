@@ -14,9 +14,8 @@ public class BusHealth : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		
-		// The bar's x scale is health over 100, for example 40 gives 0.4. Negative health would
-		// flip it.
-		HealthBar.transform.localScale = new Vector3(((float)bus_health/100) , 1 , 1);
+		// The bar's x scale is health over 100, for example 40 gives 0.4; below 0 it stays empty.
+		HealthBar.transform.localScale = new Vector3(Mathf.Max(0f, (float)bus_health/100) , 1 , 1);
 		
 		if(bus_health <= 0){
 			

@@ -6,6 +6,8 @@ using UnityEngine;
 /// </summary>
 public class CheckCollisionWithPeople : MonoBehaviour {
 
+    int peopleInside; // pedestrians now inside the area
+
 	// Use this for initialization
 	void Start () {
 	
@@ -21,6 +23,7 @@ public class CheckCollisionWithPeople : MonoBehaviour {
     {
         if (col.transform.tag == "WalkingPeople")
         {
+            peopleInside++;
             GetComponentInParent<AIVehicle>().WalkingPeopleAhead = true;
         }
     }
@@ -28,9 +31,8 @@ public class CheckCollisionWithPeople : MonoBehaviour {
     // check if walking people exits from the area
     void OnTriggerExit(Collider col)
     {
-        if (col.transform.tag == "WalkingPeople")
+        if (col.transform.tag == "WalkingPeople" && --peopleInside == 0)
         {
-            // One exit clears the flag even if other pedestrians are still inside.
             GetComponentInParent<AIVehicle>().WalkingPeopleAhead = false;
         }
     }

@@ -55,7 +55,8 @@ public class DetectWorngLane : MonoBehaviour {
 		// its lane.
 		rayvector = Bus.transform.TransformDirection (Vector3.left);
 
-		// When a ray hits nothing, its flag keeps its value from the previous frame.
+		// A ray that hits nothing leaves its flag false.
+		hit1rue = hit2true = false;
 		if (Physics.Raycast (fl_wheel.transform.position, rayvector, out hit1, 10)) {
 
 			Debug.Log(hit1.collider.transform.tag);

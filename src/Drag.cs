@@ -36,12 +36,12 @@ public class Drag : MonoBehaviour {
 			currentSwipe.Normalize();
 
 			//swipe upwards
-			if(currentSwipe.y > 0 && currentSwipe.x > -1f && currentSwipe.x < 1f)
+			if(currentSwipe.y > 0 && currentSwipe.x > -0.5f && currentSwipe.x < 0.5f)
 			{
 				Debug.Log("Swiping Up");
 			}
 			//swipe down
-			if(currentSwipe.y < 0 && currentSwipe.x > -1f && currentSwipe.x < 1f)
+			if(currentSwipe.y < 0 && currentSwipe.x > -0.5f && currentSwipe.x < 0.5f)
 			{
 				
 				Debug.Log("Swiping Down");

@@ -65,7 +65,7 @@ public class SteeringControl : MonoBehaviour
 			if ((Screen.width < 1281)||(Screen.height < 801))
 			{
 				rect = new Rect(20,Screen.height-400,450,450);
-				touchrect= new Rect(10,Screen.height-315,455,455);
+				touchrect= new Rect(10,Screen.height-410,455,455);
 				
 
 			}
@@ -170,7 +170,7 @@ public class SteeringControl : MonoBehaviour
 				}
 			}
 
-			if(touch.phase != TouchPhase.Canceled || touch.phase != TouchPhase.Ended)
+			if(touch.phase != TouchPhase.Canceled && touch.phase != TouchPhase.Ended)
 			{
 				if(touch.fingerId==fingerid && !touchrect.Contains(guiTouchPos))
 				{

@@ -77,8 +77,10 @@ public class WalkingPeopleAI : MonoBehaviour {
 		}
 		else{
 			
+			// Only the step that ends this pedestrian's crossing clears the shared flag.
+			if(walking_people_status == WalkingPeopleStatus.walk)
+				TrafficSignal.is_character_moving = false ;
 			walking_people_status = WalkingPeopleStatus.idle;
-			TrafficSignal.is_character_moving = false ;
 			
 		}
 		

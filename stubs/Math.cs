@@ -169,6 +169,7 @@ namespace UnityEngine
 		public static float Atan2(float y, float x) { return (float)Math.Atan2(y, x); }
 		public static float Clamp(float value, float min, float max) { return value < min ? min : value > max ? max : value; }
 		public static float Lerp(float a, float b, float t) { return a + (b - a) * Clamp(t, 0, 1); }
+		public static float Max(float a, float b) { return Math.Max(a, b); }
 
 		public static float LerpAngle(float a, float b, float t)
 		{

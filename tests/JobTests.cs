@@ -17,6 +17,20 @@ public class JobTests
 	static void Place(string name, float x, float y, float z) { Find(name).transform.position = new Vector3(x, y, z); }
 	static void Mouse(bool down, float x, float y) { Input.SetMouseButton(down, new Vector3(x, y, 0)); }
 
+	/// <summary>A second pedestrian of the junction, as the level's own is made.</summary>
+	static void Pedestrian2(float x, float z)
+	{
+		GameObject walker = new GameObject("Pedestrian2");
+		walker.tag = "WalkingPeople";
+		walker.transform.position = new Vector3(x, 0, z);
+		walker.AddComponent<BoxCollider>().isTrigger = true;
+		walker.AddComponent<Rigidbody>();
+		walker.AddComponent<Animation>();
+		WalkingPeopleAI people = walker.AddComponent<WalkingPeopleAI>(), first = Find("Pedestrian").GetComponent<WalkingPeopleAI>();
+		people.SignalPost = first.SignalPost;
+		people.ParentTrafficSystem = first.ParentTrafficSystem;
+	}
+
 	static void Rpm(MoveBus bus, float rpm)
 	{
 		foreach (WheelCollider wheel in new[] { bus.FL_Wheel, bus.FR_Wheel, bus.RL_Wheel, bus.RR_Wheel }) wheel.rpm = rpm;
@@ -65,16 +79,16 @@ public class JobTests
 	public void DraggingTheWheelSteersAndReleasedItReturns()
 	{
 		MoveBus bus = Level.Build(1).GetComponent<MoveBus>();
-		Input.SetTouch(0, TouchPhase.Began, new Vector2(245, 100)); // below the wheel's centre at (245, 175)
+		Input.SetTouch(0, TouchPhase.Began, new Vector2(245, 380)); // near the top of the wheel, above its centre at (245, 175)
 		Frames(1);
 		Input.SetTouch(0, TouchPhase.Moved, new Vector2(145, 175)); // a quarter turn round
 		Frames(3);
-		Assert.Equal(0.25f, SteeringControl.x, 3);
-		Assert.Equal(7.5f, bus.FL_Wheel.steerAngle, 3);
-		Assert.Equal(7.5f, bus.FR_Wheel.steerAngle, 3);
+		Assert.Equal(-0.25f, SteeringControl.x, 3);
+		Assert.Equal(-7.5f, bus.FL_Wheel.steerAngle, 3);
+		Assert.Equal(-7.5f, bus.FR_Wheel.steerAngle, 3);
 		Input.SetTouch(0, TouchPhase.Ended, new Vector2(145, 175));
 		Frames(10);
-		Assert.InRange(SteeringControl.x, 0.01f, 0.2f);
+		Assert.InRange(SteeringControl.x, -0.2f, -0.01f);
 		Frames(20);
 		Assert.Equal(0, SteeringControl.x);
 	}
@@ -137,13 +151,22 @@ public class JobTests
 		Frames(30);
 		Assert.Equal(CarState.stop, car.state);
 		Assert.Equal(39, car.transform.position.z, 1);
+		bus.transform.position = new Vector3(-5.5f, 0, 52); // ahead of the left ray only
+		Place("BusStop1Passenger1", -2.7f, 1, 45); // a passenger ahead of the right ray
+		Frames(2);
+		Assert.Equal(CarState.stop, car.state);
+		Place("BusStop1Passenger1", -8.5f, 1, 38);
 
 		bus.transform.position = new Vector3(-3.5f, 0, 0);
 		Place("Pedestrian", -3.5f, 0, 44);
+		Pedestrian2(-3.5f, 45);
 		Frames(30);
 		Assert.True(car.WalkingPeopleAhead);
 		Assert.Equal(39, car.transform.position.z, 1);
 		Place("Pedestrian", -9.5f, 0, 84);
+		Frames(2);
+		Assert.Equal(CarState.stop, car.state); // the other pedestrian is still ahead
+		Place("Pedestrian2", 9.5f, 0, 84);
 		Frames(2);
 		Assert.Equal(CarState.move, car.state);
 
@@ -172,6 +195,10 @@ public class JobTests
 		bus.transform.position = new Vector3(3.5f, 0, 45); // in the ambulance's lane, within its rays
 		Frames(1);
 		Assert.True(GameControlManager.isAmbulanceBehind);
+		Assert.Equal(AmbulanceState.stop, Find("Ambulance").GetComponent<AIAmbulance>().state);
+		bus.transform.position = new Vector3(5.3f, 0, 45); // ahead of the first ray only
+		Place("BusStop1Passenger1", 2.7f, 1, 50); // a passenger ahead of the second
+		Frames(1);
 		Assert.Equal(AmbulanceState.stop, Find("Ambulance").GetComponent<AIAmbulance>().state);
 		bus.transform.position = new Vector3(-3.5f, 0, 0);
 		Frames(1);
@@ -209,6 +236,7 @@ public class JobTests
 	{
 		Level.Build(1);
 		WalkingPeopleAI walker = Find("Pedestrian").GetComponent<WalkingPeopleAI>();
+		Pedestrian2(10.5f, 84); // waiting at the far kerb
 		Frames(1810); // post 0 turns red at 30 s
 		Assert.True(walker.move);
 		Assert.True(TrafficSignal.is_character_moving);
@@ -282,6 +310,9 @@ public class JobTests
 		bus.transform.position = new Vector3(3.5f, 0, 0);
 		Frames(1);
 		Assert.True(MoveBus.is_wrongLane);
+		bus.transform.position = new Vector3(-3.5f, 0, 0); // back in its lane, where the rays hit nothing
+		Frames(1);
+		Assert.False(MoveBus.is_wrongLane);
 	}
 
 	[Fact]
