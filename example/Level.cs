@@ -52,15 +52,7 @@ public static class Level
 		crossing.NumberOfSingal = 2;
 		crossing.AllSignalPost = new[] { Post("ZebraPost1", zebra, -8, -1, 0, false), Post("ZebraPost2", zebra, 8, 1, 180, false) };
 
-		GameObject walker = Make("Pedestrian", null, -9.5f, 0, 84, 90);
-		walker.tag = "WalkingPeople";
-		Box(walker, 0.5f, 1.8f, 0.5f, true).center = new Vector3(0, 0.9f, 0);
-		walker.AddComponent<Rigidbody>();
-		walker.AddComponent<Animation>();
-		WalkingPeopleAI people = walker.AddComponent<WalkingPeopleAI>();
-		people.SignalPost = signal.AllSignalPost[0];
-		people.ParentTrafficSystem = junction;
-		people.start_rotation = 90;
+		Pedestrian("Pedestrian", -9.5f, signal.AllSignalPost[0], junction);
 		Box(Make("RoadEndLeft", null, -10.5f, 1, 84), 1, 2, 3, true).tag = "RoadEnd";
 		Box(Make("RoadEndRight", null, 10.5f, 1, 84), 1, 2, 3, true).tag = "RoadEnd";
 
@@ -71,6 +63,20 @@ public static class Level
 		Box(Make("CheckPoint", null, -3.5f, 1, 60), 7, 2, 1, true).gameObject.AddComponent<TestCollision>();
 		Mesh(Make("ParkHereSign", null, -9, 2, 34)).AddComponent<testRender>();
 		return bus;
+	}
+
+	/// <summary>A pedestrian at x on the junction's crossing, who crosses while the post shows red.</summary>
+	public static void Pedestrian(string name, float x, GameObject post, GameObject junction)
+	{
+		GameObject walker = Make(name, null, x, 0, junction.transform.position.z, 90);
+		walker.tag = "WalkingPeople";
+		Box(walker, 0.5f, 1.8f, 0.5f, true).center = new Vector3(0, 0.9f, 0);
+		walker.AddComponent<Rigidbody>();
+		walker.AddComponent<Animation>();
+		WalkingPeopleAI people = walker.AddComponent<WalkingPeopleAI>();
+		people.SignalPost = post;
+		people.ParentTrafficSystem = junction;
+		people.start_rotation = 90;
 	}
 
 	static GameObject Bus(int selectedBus)

@@ -17,19 +17,7 @@ public class JobTests
 	static void Place(string name, float x, float y, float z) { Find(name).transform.position = new Vector3(x, y, z); }
 	static void Mouse(bool down, float x, float y) { Input.SetMouseButton(down, new Vector3(x, y, 0)); }
 
-	/// <summary>A second pedestrian of the junction, as the level's own is made.</summary>
-	static void Pedestrian2(float x, float z)
-	{
-		GameObject walker = new GameObject("Pedestrian2");
-		walker.tag = "WalkingPeople";
-		walker.transform.position = new Vector3(x, 0, z);
-		walker.AddComponent<BoxCollider>().isTrigger = true;
-		walker.AddComponent<Rigidbody>();
-		walker.AddComponent<Animation>();
-		WalkingPeopleAI people = walker.AddComponent<WalkingPeopleAI>(), first = Find("Pedestrian").GetComponent<WalkingPeopleAI>();
-		people.SignalPost = first.SignalPost;
-		people.ParentTrafficSystem = first.ParentTrafficSystem;
-	}
+	static void Pedestrian2(float x) { Level.Pedestrian("Pedestrian2", x, Find("SignalPost1"), Find("TrafficSignal")); }
 
 	static void Rpm(MoveBus bus, float rpm)
 	{
@@ -159,7 +147,8 @@ public class JobTests
 
 		bus.transform.position = new Vector3(-3.5f, 0, 0);
 		Place("Pedestrian", -3.5f, 0, 44);
-		Pedestrian2(-3.5f, 45);
+		Pedestrian2(-3f);
+		Place("Pedestrian2", -3f, 0, 44);
 		Frames(30);
 		Assert.True(car.WalkingPeopleAhead);
 		Assert.Equal(39, car.transform.position.z, 1);
@@ -236,7 +225,7 @@ public class JobTests
 	{
 		Level.Build(1);
 		WalkingPeopleAI walker = Find("Pedestrian").GetComponent<WalkingPeopleAI>();
-		Pedestrian2(10.5f, 84); // waiting at the far kerb
+		Pedestrian2(10.5f); // waiting at the far kerb
 		Frames(1810); // post 0 turns red at 30 s
 		Assert.True(walker.move);
 		Assert.True(TrafficSignal.is_character_moving);
