@@ -25,40 +25,40 @@ public class AIAmbulance : MonoBehaviour {
 	void Update () {
 
         // front ray
-        RaycastHit ReyHit;
+        RaycastHit rayHit1;
         // A vehicle hit by either ray sets VehicleAhead; the second ray clears it only when the first
         // ray hit nothing this frame. isAmbulanceBehind holds only while a ray hits the bus.
         GameControlManager.isAmbulanceBehind = false;
-        if (Physics.Raycast(frontPoint1.transform.position, transform.forward, out ReyHit, 10.0f))
+        if (Physics.Raycast(frontPoint1.transform.position, transform.forward, out rayHit1, 10.0f))
         {
-            if (ReyHit.collider.transform.tag == "PlayerBus")
+            if (rayHit1.collider.transform.tag == "PlayerBus")
             {
                 GameControlManager.isAmbulanceBehind = true;
             }
 
-            if ((ReyHit.collider.transform.tag == "PlayerBus") || (ReyHit.collider.transform.tag == "AICar"))
+            if ((rayHit1.collider.transform.tag == "PlayerBus") || (rayHit1.collider.transform.tag == "AICar"))
                 VehicleAhead = true;
            else
                 VehicleAhead = false;
         }
 
         // second front ray
-        RaycastHit ReyHit1;
-        if (Physics.Raycast(frontPoint2.transform.position, transform.forward, out ReyHit1, 10.0f))
+        RaycastHit rayHit2;
+        if (Physics.Raycast(frontPoint2.transform.position, transform.forward, out rayHit2, 10.0f))
         {
-            if (ReyHit1.collider.transform.tag == "PlayerBus")
+            if (rayHit2.collider.transform.tag == "PlayerBus")
             {
                 GameControlManager.isAmbulanceBehind = true;
             }
 
-            if ((ReyHit1.collider.transform.tag == "PlayerBus") || (ReyHit1.collider.transform.tag == "AICar"))
+            if ((rayHit2.collider.transform.tag == "PlayerBus") || (rayHit2.collider.transform.tag == "AICar"))
                 VehicleAhead = true;
-           else if (ReyHit.collider == null)
+           else if (rayHit1.collider == null)
                VehicleAhead = false;
         }
 
         // if no ray has hit 
-        if (!Physics.Raycast(frontPoint1.transform.position, transform.forward, out ReyHit, 10.0f) && !Physics.Raycast(frontPoint2.transform.position, transform.forward, out ReyHit1, 10.0f))
+        if (!Physics.Raycast(frontPoint1.transform.position, transform.forward, out rayHit1, 10.0f) && !Physics.Raycast(frontPoint2.transform.position, transform.forward, out rayHit2, 10.0f))
         {
             VehicleAhead = false;
             GameControlManager.isAmbulanceBehind = false;

@@ -31,29 +31,29 @@ public class AIVehicle : MonoBehaviour {
 	void Update () {
 
         // front left ray
-        RaycastHit ReyHit;
+        RaycastHit rayHit1;
         // A vehicle hit by either ray sets VehicleAhead; the right ray clears it only when the left
         // ray hit nothing this frame.
-        if (Physics.Raycast(frontPoint1.transform.position, transform.forward, out ReyHit, 10.0f))
+        if (Physics.Raycast(frontPoint1.transform.position, transform.forward, out rayHit1, 10.0f))
         {
-            if ((ReyHit.collider.transform.tag == "PlayerBus") || (ReyHit.collider.transform.tag == "AICar"))
+            if ((rayHit1.collider.transform.tag == "PlayerBus") || (rayHit1.collider.transform.tag == "AICar"))
                 VehicleAhead = true;
            else
                 VehicleAhead = false;
         }
 
         // front right ray
-        RaycastHit ReyHit1;
-        if (Physics.Raycast(frontPoint2.transform.position, transform.forward, out ReyHit1, 10.0f))
+        RaycastHit rayHit2;
+        if (Physics.Raycast(frontPoint2.transform.position, transform.forward, out rayHit2, 10.0f))
         {
-            if ((ReyHit1.collider.transform.tag == "PlayerBus") || (ReyHit1.collider.transform.tag == "AICar"))
+            if ((rayHit2.collider.transform.tag == "PlayerBus") || (rayHit2.collider.transform.tag == "AICar"))
                 VehicleAhead = true;
-           else if (ReyHit.collider == null)
+           else if (rayHit1.collider == null)
                VehicleAhead = false;
         }
 
         // if no ray has hit 
-        if (!Physics.Raycast(frontPoint1.transform.position, transform.forward, out ReyHit, 10.0f) && !Physics.Raycast(frontPoint2.transform.position, transform.forward, out ReyHit1, 10.0f))
+        if (!Physics.Raycast(frontPoint1.transform.position, transform.forward, out rayHit1, 10.0f) && !Physics.Raycast(frontPoint2.transform.position, transform.forward, out rayHit2, 10.0f))
         {
             VehicleAhead = false;
         }

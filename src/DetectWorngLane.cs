@@ -5,7 +5,7 @@ public class DetectWorngLane : MonoBehaviour {
 	public GameObject Bus,fl_wheel,rl_wheel;
 
 	private Vector3 rayvector; 
-	bool hit1rue,hit2true;
+	bool hit1true,hit2true;
 	// Use this for initialization
 	void Start () {
 
@@ -56,19 +56,19 @@ public class DetectWorngLane : MonoBehaviour {
 		rayvector = Bus.transform.TransformDirection (Vector3.left);
 
 		// A ray that hits nothing leaves its flag false.
-		hit1rue = hit2true = false;
+		hit1true = hit2true = false;
 		if (Physics.Raycast (fl_wheel.transform.position, rayvector, out hit1, 10)) {
 
 			Debug.Log(hit1.collider.transform.tag);
 
 			Debug.DrawRay (fl_wheel.transform.position, rayvector * 10, Color.green);
 			if( hit1.collider.transform.tag == "Divider" ){
-				hit1rue = true;
+				hit1true = true;
 			}
 
 
 			else{
-				hit1rue = false;
+				hit1true = false;
 			}
 
 		}
@@ -87,7 +87,7 @@ public class DetectWorngLane : MonoBehaviour {
 		}
 
 		// The bus is in the wrong lane only when both front and rear rays see the divider.
-		if (hit1rue && hit2true) {
+		if (hit1true && hit2true) {
 			MoveBus.is_wrongLane = true;
 			GameControlManager.isSignalBroken = false;
 		}

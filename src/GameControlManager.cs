@@ -43,8 +43,8 @@ public class GameControlManager : MonoBehaviour {
 		// The bus is in the bay while its box touches both ends of it, and parked while it stands still there.
 		ParkingInfo stop = AllBusStop[BusStopCompleted].GetComponent<ParkingInfo>();
 		Bounds bus = GameObject.FindGameObjectWithTag("PlayerBus").collider.bounds;
-		ParkingInfo.tunrGreen = bus.Intersects(stop.FrontCollider.collider.bounds) && bus.Intersects(stop.BackCollider.collider.bounds);
-		BusParked = ParkingInfo.tunrGreen && MoveBus.currentSpeed == 0;
+		ParkingInfo.turnGreen = bus.Intersects(stop.FrontCollider.collider.bounds) && bus.Intersects(stop.BackCollider.collider.bounds);
+		BusParked = ParkingInfo.turnGreen && MoveBus.currentSpeed == 0;
 	}
 
 	void LateUpdate () {
@@ -54,7 +54,7 @@ public class GameControlManager : MonoBehaviour {
 			BusStopCompleted++;
 			BusParked = false;
 			CloseDoor = false;
-			ParkingInfo.tunrGreen = false;
+			ParkingInfo.turnGreen = false;
 		}
 	}
 }

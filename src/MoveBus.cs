@@ -79,7 +79,7 @@ public class MoveBus : MonoBehaviour {
     }
 
     //------
-    int ofGroundTimer;
+    int offGroundTimer;
     Vector3 rayVector = Vector3.zero;
 
     void Update()
@@ -88,14 +88,14 @@ public class MoveBus : MonoBehaviour {
         // Both front wheels must touch ground to reset the counter.
         if ((FL_Wheel.GetGroundHit(out hit)) && (FR_Wheel.GetGroundHit(out hit)))
         {
-            ofGroundTimer = 0;
+            offGroundTimer = 0;
         }
         else
         {
-            ofGroundTimer++;
+            offGroundTimer++;
 
             // Counts frames, not seconds: 100 frames off the ground is about 1.7 s at 60 fps.
-            if (ofGroundTimer > 100)
+            if (offGroundTimer > 100)
             {
                 GameControlManager.isLevelFailed = true;
 

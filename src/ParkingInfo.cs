@@ -15,14 +15,14 @@ public class ParkingInfo : MonoBehaviour {
 	public GameObject[] PassengersToBoard;
 	public ParkingType parking_type;
 	public GameObject BusParkingSpot;
-	public static bool  tunrGreen;
+	public static bool  turnGreen;
 	public GameObject FrontCollider;
 	public GameObject BackCollider;
 	public GameObject school_student;
 	void Start()
 	{
 
-		tunrGreen=false;
+		turnGreen=false;
 
 		// When the active bus is number 9, the stop expects exactly one passenger, the school
 		// student, in slot 0.
@@ -54,7 +54,7 @@ public class ParkingInfo : MonoBehaviour {
 		}
 		else
 		{
-			if(tunrGreen==true)
+			if(turnGreen==true)
 			{
 				BusParkingSpot.renderer.material.color= new Color(0.3046875f,1f, 0.17578125f,0.4f);
 			}

@@ -310,7 +310,7 @@ public class JobTests
 		Level.Build(1).transform.position = new Vector3(-3.5f, 0, 40);
 		Frames(2);
 		Assert.True(GameControlManager.BusParked);
-		Assert.True(ParkingInfo.tunrGreen);
+		Assert.True(ParkingInfo.turnGreen);
 		Assert.False(Find("BusStop1").GetComponent<ParkingInfo>().BusParkingSpot.GetComponent<MeshRenderer>().enabled);
 		PassengerAI[] boarding = { Find("BusStop1Passenger1").GetComponent<PassengerAI>(), Find("BusStop1Passenger2").GetComponent<PassengerAI>() };
 		Frames(400);
