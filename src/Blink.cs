@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class Blink : MonoBehaviour {
 
-	private int i=0;
+	private int frames=0;
 
 	void Start () {
 	
@@ -12,12 +12,12 @@ public class Blink : MonoBehaviour {
 	void Update () {
 		// The renderer shows for 20 frames and hides for 20, so the blink rate depends on frame
 		// rate.
-		i++;
-		if(i>20){
+		frames++;
+		if(frames>20){
 			GetComponent<MeshRenderer>().enabled=false;
-			if(i>40){
+			if(frames>40){
 				GetComponent<MeshRenderer>().enabled=true;
-				i=0;
+				frames=0;
 			}
 		}	
 		}

@@ -15,15 +15,15 @@ public class BusBackCheckTraffic : MonoBehaviour {
     {
         if (trig.transform.tag == "SignalStop")
         {
-            GameObject temp1 = trig.transform.parent.gameObject;
-            GameObject temp2 = temp1.transform.parent.gameObject;
+            GameObject signalPost = trig.transform.parent.gameObject;
+            GameObject trafficSystem = signalPost.transform.parent.gameObject;
             // Needs a child named "polySurface1" under the stop's parent, or this line throws.
-            GameObject temp3 = temp1.transform.FindChild("polySurface1").gameObject;
-            Debug.Log(temp1.name + " " + temp2.name + " " + temp3);
+            GameObject postModel = signalPost.transform.FindChild("polySurface1").gameObject;
+            Debug.Log(signalPost.name + " " + trafficSystem.name + " " + postModel);
             var forward = GameObject.FindGameObjectWithTag("PlayerBus").transform.TransformDirection(Vector3.forward);
             // Target point is the grandparent's world position plus the parent's local offset.
-            var toTarget = (temp2.transform.position + temp1.transform.localPosition - GameObject.FindGameObjectWithTag("PlayerBus").transform.position).normalized;
-            Debug.Log(temp2.transform.position + temp1.transform.localPosition);
+            var toTarget = (trafficSystem.transform.position + signalPost.transform.localPosition - GameObject.FindGameObjectWithTag("PlayerBus").transform.position).normalized;
+            Debug.Log(trafficSystem.transform.position + signalPost.transform.localPosition);
             Debug.Log(Vector3.Dot(forward, toTarget));
             // Exact equality holds only when the bus faces that point exactly.
             if (Vector3.Dot(forward, toTarget) == 1)

@@ -15,11 +15,11 @@ public class DirectionalArrow : MonoBehaviour {
 
 		// Aims at the stop whose index is the number of completed stops. After the last stop, it
 		// keeps pointing at the previous target.
-		int temp=GameObject.Find("GameManager").GetComponent<GameControlManager>().BusStopCompleted;
+		int busStopCompleted=GameObject.Find("GameManager").GetComponent<GameControlManager>().BusStopCompleted;
 		
-		if(temp<GameObject.Find("GameManager").GetComponent<GameControlManager>().NumberOfBusStop)
+		if(busStopCompleted<GameObject.Find("GameManager").GetComponent<GameControlManager>().NumberOfBusStop)
 		{
-			targetGameObject = AllBusStop[temp];
+			targetGameObject = AllBusStop[busStopCompleted];
 		}
 		transform.LookAt (targetGameObject.transform);
 	}

@@ -20,7 +20,7 @@ public class WalkingPeopleAI : MonoBehaviour {
 	public bool coveredonce;
 
 
-	IEnumerator MakeItFalse(float timer ){
+	IEnumerator ClearCoveredOnce(float timer ){
 
 		yield return new WaitForSeconds(timer);
 		coveredonce = false;
@@ -102,7 +102,7 @@ public class WalkingPeopleAI : MonoBehaviour {
 			
 			// Keeps the pedestrian from starting again for 60 seconds, unless it leaves the
 			// RoadEnd trigger first.
-			StartCoroutine(MakeItFalse(60));
+			StartCoroutine(ClearCoveredOnce(60));
 		}
 		
 		
