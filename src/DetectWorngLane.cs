@@ -17,8 +17,8 @@ public class DetectWorngLane : MonoBehaviour {
 		{  
 			
 			Bus = GameObject.Find("SingleDeckerBus");
-			fl_wheel = Bus.transform.FindChild("WheelTransform").transform.FindChild("FL_Wheel").gameObject;
-			rl_wheel = Bus.transform.FindChild("WheelTransform").transform.FindChild("RL_Wheel").gameObject;
+			fl_wheel = Bus.transform.FindChild("WheelTransform").FindChild("FL_Wheel").gameObject;
+			rl_wheel = Bus.transform.FindChild("WheelTransform").FindChild("RL_Wheel").gameObject;
 			
 			} 
 		
@@ -26,8 +26,8 @@ public class DetectWorngLane : MonoBehaviour {
 			
 			Bus = GameObject.Find("DoubleDeckerBus");
 			
-			fl_wheel = Bus.transform.FindChild("WheelTransform").transform.FindChild("FL_Wheel1").gameObject;
-			rl_wheel = Bus.transform.FindChild("WheelTransform").transform.FindChild("RL_Wheel").gameObject;
+			fl_wheel = Bus.transform.FindChild("WheelTransform").FindChild("FL_Wheel1").gameObject;
+			rl_wheel = Bus.transform.FindChild("WheelTransform").FindChild("RL_Wheel").gameObject;
 			
 		}
 		
@@ -36,8 +36,8 @@ public class DetectWorngLane : MonoBehaviour {
 			
 			Bus = GameObject.Find("schoolbus");
 			
-			fl_wheel = Bus.transform.FindChild("Wheel Transform").transform.FindChild("FL_Wheel").gameObject;
-			rl_wheel = Bus.transform.FindChild("Wheel Transform").transform.FindChild("RL_Wheel").gameObject;
+			fl_wheel = Bus.transform.FindChild("Wheel Transform").FindChild("FL_Wheel").gameObject;
+			rl_wheel = Bus.transform.FindChild("Wheel Transform").FindChild("RL_Wheel").gameObject;
 			
 		}
 		

@@ -141,15 +141,14 @@ public class PassengerAI : MonoBehaviour
 				StartCoroutine(ClimbBus(.5f));
 			}
 			if(col.transform.name=="InsideBus") {
-				int temp=AllBusStop[BusStopId].GetComponent<ParkingInfo>().NumberOfPassengers;
 				AllBusStop[BusStopId].GetComponent<ParkingInfo>().PassengerBoarded++;
 				
 				// The door closes once the boarded count equals the stop's expected number. If
 				// passengers overshoot that count, the door is never closed from here.
-				if(AllBusStop[BusStopId].GetComponent<ParkingInfo>().PassengerBoarded==temp) {
+				if(AllBusStop[BusStopId].GetComponent<ParkingInfo>().PassengerBoarded==AllBusStop[BusStopId].GetComponent<ParkingInfo>().NumberOfPassengers) {
 					GameControlManager.CloseDoor=true;
 				}
-				if(gameObject.gameObject!=null) {
+				if(gameObject!=null) {
 					// Parenting to the bus keeps the passenger moving with it during the two
 					// seconds before it is destroyed.
 					transform.parent=GameObject.FindGameObjectWithTag("PlayerBus").transform;

@@ -41,10 +41,8 @@ public class SteeringControl : MonoBehaviour
 	void Awake()
 	{
 		Input.multiTouchEnabled=true;
-		int width= Screen.width;
-		int height=Screen.height;
 		
-		if(width>480 || height>320)
+		if(Screen.width>480 || Screen.height>320)
 		{
 			rect= new Rect(20,Screen.height-300,280,280);
 			touchrect= new Rect(10,Screen.height-315,300,300);
@@ -112,7 +110,7 @@ public class SteeringControl : MonoBehaviour
 			finalangle=Mathf.MoveTowards(finalangle, 0f, Time.deltaTime * wheelFreeSpeed);
 		}
 
-		for (int i = Input.touchCount, ntouch = 0; ntouch < i; ntouch++)
+		for (int ntouch = 0; ntouch < Input.touchCount; ntouch++)
 		{
 			Touch touch = Input.GetTouch(ntouch);
 			

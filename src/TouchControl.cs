@@ -29,12 +29,12 @@ public class TouchControl : MonoBehaviour {
 	{
 		if(forward_movement)
 		{
-			Gear.GetComponent<GUITexture>().texture=ForwarGear;
+			Gear.texture=ForwarGear;
 
 		}
 		else
 		{
-			Gear.GetComponent<GUITexture>().texture=ReverseGear;
+			Gear.texture=ReverseGear;
 		}
 		//Check for Click on Gear for changing Gear Status!!
 		if(Input.GetMouseButtonDown(0) && Gear.HitTest(Input.mousePosition) )
