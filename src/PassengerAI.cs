@@ -141,11 +141,12 @@ public class PassengerAI : MonoBehaviour
 				StartCoroutine(ClimbBus(.5f));
 			}
 			if(col.transform.name=="InsideBus") {
+				int numberOfPassengers=AllBusStop[BusStopId].GetComponent<ParkingInfo>().NumberOfPassengers;
 				AllBusStop[BusStopId].GetComponent<ParkingInfo>().PassengerBoarded++;
 				
 				// The door closes once the boarded count equals the stop's expected number. If
 				// passengers overshoot that count, the door is never closed from here.
-				if(AllBusStop[BusStopId].GetComponent<ParkingInfo>().PassengerBoarded==AllBusStop[BusStopId].GetComponent<ParkingInfo>().NumberOfPassengers) {
+				if(AllBusStop[BusStopId].GetComponent<ParkingInfo>().PassengerBoarded==numberOfPassengers) {
 					GameControlManager.CloseDoor=true;
 				}
 				if(gameObject!=null) {
